@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class NewBehaviourScript : MonoBehaviour
+public class tama_jiki_gen : MonoBehaviour
 {
 
    //è„à⁄ìÆÇÃÇΩÇﬂÇÃÇvêßå‰
