@@ -13,10 +13,10 @@ namespace UnityEngine
         // The scene that LoadScene asked for, kept for the host to read.
         public static string sceneAsked;
         internal static string load;
-        internal static float time;
+        internal static double time;
         internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
         internal static List<Object> doomed = new List<Object>();
-        internal static List<(MonoBehaviour b, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
+        internal static List<(MonoBehaviour b, string method, double at)> invokes = new List<(MonoBehaviour, string, double)>();
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
         public static void Clear()
@@ -28,6 +28,7 @@ namespace UnityEngine
             doomed.Clear();
             held.Clear();
             load = sceneAsked = null;
+            time = 0;
         }
 
         // One frame with these keys held: Start before a behaviour's first Update, Update, trigger
