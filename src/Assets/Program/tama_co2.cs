@@ -18,8 +18,6 @@ public class tama_co2 : MonoBehaviour
         //jiki‚É’…’e
         if (this.gameObject.transform.position.x > -2f)
         {
-            Vector3 jiki_pos = jiki.transform.position;
-
             this.transform.position =
                  Vector3.MoveTowards(
                  this.gameObject.transform.position,
@@ -29,8 +27,6 @@ public class tama_co2 : MonoBehaviour
         }
         else
         {
-            Vector3 jiki_pos = jiki.transform.position;
-
             this.transform.Translate(-0.3f, 0, 0.0f);
         }
 
