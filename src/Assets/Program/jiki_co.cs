@@ -18,7 +18,7 @@ public class jiki_co : MonoBehaviour
     private int bosshp = boss_co.hp;
 
     private float delta;
-    private bool f = false;
+    private bool guarding = false;
 
     public GameObject guardbar;
 
@@ -71,17 +71,17 @@ public class jiki_co : MonoBehaviour
             this.guard.gameObject.SetActive(true);
             delta = 0f;
             co--;
-            f = true;
+            guarding = true;
             guardbar.GetComponent<Image>().fillAmount -= 0.2f;
         }
 
 
-        if (delta >= span && f)
+        if (delta >= span && guarding)
         {
             delta = 0f;
             this.guard.gameObject.SetActive(false);
 
-            f = false;
+            guarding = false;
         }
 
         delta += Time.deltaTime;
@@ -96,13 +96,13 @@ public class jiki_co : MonoBehaviour
 
             this.guard.gameObject.SetActive(true);
             delta = 2f;
-            f = true;
-            if (delta >= span && f)
+            guarding = true;
+            if (delta >= span && guarding)
             {
                 delta = 0f;
                 this.guard.gameObject.SetActive(false);
 
-                f = false;
+                guarding = false;
             }
 
             bar.GetComponent<Image>().fillAmount -= 0.2f;
